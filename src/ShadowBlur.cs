@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class ShadowBlur : MonoBehaviour
+
+{
+	private Material curMaterial; 
+	
+	public Shader shader;
+	
+	public Vector4 _BlurOffsets = new Vector4(4.0f, 4.0f, 0.0f, 0.0f);
+	public Vector4 _MainTex_TexelSize = new Vector4(512.0f, 512.0f, 0.0f, 0.0f);
+	
+	/// <summary>
+	/// Destroying the material here makes the next access to myMaterial rebuild it.
+	/// </summary>
+	void OnDisable()
+	{
+		if (curMaterial != null) {
+		
+			DestroyImmediate(curMaterial);
+			
+		}
+	}
+	
+	void OnRenderImage(RenderTexture sourceTexture, RenderTexture destTexture)
+	{
+		if (myMaterial.shader != null) {
+		
+			Graphics.Blit(sourceTexture, destTexture, myMaterial);
+		} else {
+		
+			Graphics.Blit(sourceTexture, destTexture);
+		}
+	}
+
+	void Start()
+	{
+		// Disables the component so OnRenderImage no longer runs on hardware without image
+		// effects.
+		if (!SystemInfo.supportsImageEffects) 
+		{
+			enabled = false;
+			return;
+		}
+
+		if (myMaterial.shader != null && !myMaterial.shader.isSupported)
+		{
+
+				enabled = false;
+		}
+	}
+
+	
+	public Material myMaterial
+	{
+		get
+		{
+			if (curMaterial == null)
+			{
+				// The material is built lazily on first access, and this line overwrites the
+				// public shader field every time, so an inspector-assigned shader is replaced by
+				// the lookup result.
+				shader = Shader.Find("Hidden/Huse");
+				curMaterial = new Material(shader);
+				
+				curMaterial.shader.hideFlags = HideFlags.HideAndDontSave;
+				curMaterial.hideFlags = HideFlags.HideAndDontSave;
+
+			}
+			return curMaterial;
+		}
+	}
+	
+
+}
