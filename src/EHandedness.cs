@@ -1,0 +1,6 @@
+public enum EHandedness
+{
+    Left,
+    Right,
+    Both
+}
