@@ -13,7 +13,7 @@ for (int frame = 1; frame <= bat.swingTime * 60f + 2f; frame++)
     if (frame == 1)
         bat.StartSwing();
     bat.SendMessage("Update");
-    Console.WriteLine($"{Time.time:0.000} s: {bat.CurrentAngle()}");
+    Console.WriteLine($"{Time.time:0.000} s: {bat.CurrentAngle():0.##}");
 }
 Console.WriteLine($"(1, 0, 0) at the start: {bat.GetMatrixForTime(0f).MultiplyPoint3x4(new Vector3(1f, 0f, 0f))}");
 Console.WriteLine($"normal at the end: {bat.GetNormalAngle(bat.endAngle)}");

@@ -115,13 +115,13 @@ public class Bat : MonoBehaviour
         isBunting = true;
         cachedRotation.y = buntAngle;
         cachedTransform.localEulerAngles = cachedRotation;
-        swingStartTime = Time.fixedTime;
+        swingStartTime = Time.time;
     }
 
     public void StartSwing()
     {
         isBunting = false;
-        swingStartTime = Time.fixedTime;
+        swingStartTime = Time.time;
         currentSwingTime = 0f;
         cachedRotation.y = startAngle;
         cachedTransform.localEulerAngles = cachedRotation;
@@ -131,8 +131,6 @@ public class Bat : MonoBehaviour
     {
         if (currentSwingTime < swingTime)
         {
-            // Start time comes from Time.fixedTime but is compared against Time.time here, so the
-            // two clocks are mixed.
             currentSwingTime = Time.time - swingStartTime;
 
             // Clamping lets the last frame land exactly on endAngle and ends the swing, since the

@@ -20,11 +20,12 @@ public class BatTests
     [Fact]
     public void SwingFollowsTheCurveAndStaysOnEndAngle()
     {
-        Time.time = Time.fixedTime = 1f;
+        Time.fixedTime = 1f;
+        Time.time = 1.0125f;
         bat.StartSwing();
-        Assert.Equal(150f, AngleAt(1.125f), 3);
-        Assert.True(AngleAt(1.2375f) < 210f);
-        Assert.Equal(210f, AngleAt(1.25f));
+        Assert.Equal(150f, AngleAt(1.1375f), 3);
+        Assert.True(AngleAt(1.25f) < 210f);
+        Assert.Equal(210f, AngleAt(1.2625f));
         Assert.Equal(210f, AngleAt(2f));
     }
 
