@@ -12,6 +12,7 @@ namespace UnityEngine;
 
 public enum HideFlags
 {
+    None,
     HideAndDontSave
 }
 
