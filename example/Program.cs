@@ -9,7 +9,6 @@ bat.InitPosition();
 for (int frame = 1; frame <= bat.swingTime * 60f + 2f; frame++)
 {
     Time.time = frame / 60f;
-    Time.fixedTime = MathF.Floor(Time.time / 0.02f) * 0.02f;
     if (frame == 1)
         bat.StartSwing();
     bat.SendMessage("Update");

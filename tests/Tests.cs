@@ -20,7 +20,6 @@ public class BatTests
     [Fact]
     public void SwingFollowsTheCurveAndStaysOnEndAngle()
     {
-        Time.fixedTime = 1f;
         Time.time = 1.0125f;
         bat.StartSwing();
         Assert.Equal(150f, AngleAt(1.1375f), 3);

@@ -72,7 +72,7 @@ public class Transform
 
 public static class Time
 {
-    public static float time, fixedTime;
+    public static float time;
 }
 
 public record struct Vector3(float x, float y, float z)
