@@ -26,6 +26,7 @@ public class ShadowBlur : MonoBehaviour
 	{
 		if (myMaterial.shader != null) {
 		
+			myMaterial.SetVector("_BlurOffsets", _BlurOffsets);
 			Graphics.Blit(sourceTexture, destTexture, myMaterial);
 		} else {
 		
@@ -57,10 +58,8 @@ public class ShadowBlur : MonoBehaviour
 		{
 			if (curMaterial == null)
 			{
-				// The material is built lazily on first access, and this line overwrites the
-				// public shader field every time, so an inspector-assigned shader is replaced by
-				// the lookup result.
-				shader = Shader.Find("Hidden/Huse");
+				if (shader == null)
+					shader = Shader.Find("Hidden/Huse");
 				curMaterial = new Material(shader);
 				
 				curMaterial.shader.hideFlags = HideFlags.HideAndDontSave;

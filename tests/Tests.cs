@@ -80,6 +80,7 @@ public class ShadowBlurTests
         blur.SendMessage("OnRenderImage", new RenderTexture(), destination);
         Assert.Equal("Hidden/Huse", destination.material.shader.name);
         Assert.Equal(HideFlags.HideAndDontSave, destination.material.hideFlags);
+        Assert.Equal(blur._BlurOffsets, destination.material.vectors["_BlurOffsets"]);
     }
 
     [Fact]
@@ -97,6 +98,7 @@ public class ShadowBlurTests
         Material material = blur.myMaterial;
         blur.SendMessage("OnDisable");
         Assert.True(material == null);
-        Assert.False(blur.myMaterial == null);
+        blur.shader = new Shader { name = "Mine" };
+        Assert.Equal("Mine", blur.myMaterial.shader.name);
     }
 }

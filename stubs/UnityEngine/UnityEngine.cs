@@ -2,6 +2,7 @@
 // turns as the engine does, on row vectors); a blit only keeps the material it was drawn with; the
 // host sets the clocks and device facts.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -142,6 +143,13 @@ public class Shader : Object
 public class Material : Object
 {
     public Shader shader;
+
+    public Dictionary<string, Vector4> vectors = new();
+
+    public void SetVector(string name, Vector4 value)
+    {
+        vectors[name] = value;
+    }
 
     public Material(Shader shader)
     {
