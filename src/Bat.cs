@@ -69,8 +69,7 @@ public class Bat : MonoBehaviour
 
     public Matrix4x4 GetMatrixForTime(float time)
     {
-        float angle = GetAngleForTime(time);
-        return GetMatrixForAngle(angle);
+        return GetMatrixForAngle(GetAngleForTime(time));
     }
 
     public float GetNormalAngle(float angle)
